@@ -1,12 +1,13 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class HeartImagesUIScript : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()
     {
-        // Once a heart is inactive its Update stops running, so it can't turn itself back on from
-        // here.
+        // A heart hides its Image, not its GameObject, so its Update keeps running and shows it again
+        // when health comes back.
         gameObject.SetActive(true);
     }
 
@@ -18,33 +19,33 @@ public class HeartImagesUIScript : MonoBehaviour
         {
             if (PlayerController.playercontroller.PlayerHealth < 1)
             {
-                gameObject.SetActive(false);
+                GetComponent<Image>().enabled = false;
             }
             else
             {
-                gameObject.SetActive(true);
+                GetComponent<Image>().enabled = true;
             }
         }
         if(gameObject.name == "HeartImage2")
         {
             if(PlayerController.playercontroller.PlayerHealth < 2)
             {
-                gameObject.SetActive(false);
+                GetComponent<Image>().enabled = false;
             }
             else
             {
-                gameObject.SetActive(true);
+                GetComponent<Image>().enabled = true;
             }
         }
         if (gameObject.name == "HeartImage3")
         {
             if (PlayerController.playercontroller.PlayerHealth < 3)
             {
-                gameObject.SetActive(false);
+                GetComponent<Image>().enabled = false;
             }
             else
             {
-                gameObject.SetActive(true);
+                GetComponent<Image>().enabled = true;
             }
         }
     }

@@ -36,7 +36,7 @@ public class PinSpawnScript : MonoBehaviour
             }
             else
             {
-                Instantiate(PinPrefab, new Vector2(i-54f, 0.0f), Quaternion.identity);
+                Instantiate(PinPrefab, new Vector2(i-53f, 0.0f), Quaternion.identity);
             }
         }
     }
