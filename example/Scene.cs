@@ -123,7 +123,6 @@ public class Scene
         {
             falling[thing] = time + 1;
         }
-        Pin[] pins = UnityEngine.Object.FindObjectsOfType<Pin>();
         foreach (GameObject gone in falling.Keys.Except(things).ToList())
         {
             falling.Remove(gone);
@@ -132,6 +131,7 @@ public class Scene
         {
             falling.Remove(thing);
             float x = thing.transform.position.x;
+            Pin[] pins = UnityEngine.Object.FindObjectsOfType<Pin>();
             foreach (float row in new[] { 2f, 1f, 0f })
             {
                 Pin pin = pins.Where(p => Math.Abs(p.transform.position.y - row) < 0.5f).OrderBy(p => Math.Abs(p.transform.position.x - x)).FirstOrDefault();

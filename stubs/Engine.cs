@@ -1,6 +1,7 @@
 // A plain stand-in for the parts of the Unity engine (with its UI and TextMesh Pro packages) that
-// the game's scripts call, written from those calls. The engine can't run here: there is no physics and no rendering, and components only
-// hold their values. Host (Host.cs) runs the frames in the engine's place.
+// the game's scripts call, written from those calls. The engine can't run here: there is no physics
+// and no rendering, and components only hold their values. Host (Host.cs) runs the frames in the
+// engine's place.
 using System;
 using System.Collections;
 using System.Collections.Generic;
