@@ -43,6 +43,7 @@ public class Pin : MonoBehaviour
             transform.localScale = new Vector3(0.4f, 0.4f, 0.0f);
             PinType = "DefaultPin";
             GetComponent<SpriteRenderer>().color = Color.white;
+            GetComponent<SpriteRenderer>().sprite = PinSpawnScript.script.DefaultPin;
             gameObject.tag = "DefaultPin";
         }
         // The pulse grows the scale by 1 unit per second for 100 ms, about +0.1, then snaps back

@@ -75,7 +75,7 @@ public class PlayerController : MonoBehaviour
     }
     private void OnCollisionEnter2D(Collision2D collision)
     {
-        if(collision.gameObject.name == "Marble" && PlayerHealth > 0)
+        if(collision.gameObject.name == "Marble(Clone)" && PlayerHealth > 0)
         {
             Main.main.Points += 1;
         }

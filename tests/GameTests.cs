@@ -120,9 +120,10 @@ public class GameTests
     [Fact]
     public void CatchesScoreCostHeartsOrKill()
     {
+        // 2 for the default marble, 1 for touching the player.
         Host.Contact(Marble(), scene.Player);
         PlayerController player = PlayerController.playercontroller;
-        Assert.Equal(2, Main.main.Points);
+        Assert.Equal(3, Main.main.Points);
         Assert.Equal(1, Main.main.DefaultMarblesCollected);
 
         GameObject red = Marble();
@@ -138,7 +139,7 @@ public class GameTests
         CollectableSpawnerScript.collectablespawnerscript.isPacManActive = true;
         Host.Contact(red, scene.Player);
         Assert.Equal(2, player.PlayerHealth);
-        Assert.Equal(4, Main.main.Points);
+        Assert.Equal(7, Main.main.Points);
 
         GameObject redBlue = Marble();
         Touch(redBlue, "RedPin", "BluePin");
@@ -188,7 +189,7 @@ public class GameTests
         Host.Contact(Marble(), scene.Player);
         PlayerController.playercontroller.PlayerHealth = 0;
         scene.Step(Frame);
-        Assert.Equal("You died. You scored 3 points! Click anywhere to restart.", scene.YouDied.text);
+        Assert.Equal("You died. You scored 4 points! Click anywhere to restart.", scene.YouDied.text);
         Assert.True(scene.YouDied.gameObject.activeSelf);
         Assert.Contains("hearts 0 |", scene.Screen());
 
@@ -201,6 +202,7 @@ public class GameTests
         Assert.Equal(0, Main.main.DefaultMarblesCollected);
         Assert.Equal("", scene.PowerUp.text);
         Assert.Contains("hearts 3 |", scene.Screen());
+        Assert.DoesNotContain(Pins(), pin => pin.GetComponent<SpriteRenderer>().sprite == PinSpawnScript.script.BluePin);
     }
 
     [Fact]
