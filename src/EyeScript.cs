@@ -23,6 +23,9 @@ public class EyeScript : MonoBehaviour
         if (Main.main.RESTART == true)
         {
             Damaged = false;
+            DamagedTime = 0;
+            DamageTriggered = false;
+            anim.SetBool("Damaged", Damaged);
         }
         // The hurt animation stays on for 0.4 s after Damaged is set. DamageTriggered makes sure
         // the animator is set only once per hit.

@@ -136,22 +136,22 @@ public class Pin : MonoBehaviour
         // The integer Random.Range excludes its max, so the roll falls in 0..MaxWeight-1.
         RandomWeightInt = Random.Range(0, MaxWeight);
         
-        // The strict < and > comparisons leave the exact boundary values (for example Default+Red)
-        // to the final else, which makes those pins blue.
-        if (RandomWeightInt <= DefaultPinWeight)
+        // Each colour takes the rolls from the sum of the weights before it up to, not including,
+        // that sum plus its own weight.
+        if (RandomWeightInt < DefaultPinWeight)
         {
             PinType = "DefaultPin";
             gameObject.tag = "DefaultPin";
             gameObject.GetComponent<SpriteRenderer>().sprite = PinSpawnScript.script.DefaultPin;
         }
-        else if (RandomWeightInt > DefaultPinWeight && RandomWeightInt < RedPinWeight + DefaultPinWeight)
+        else if (RandomWeightInt >= DefaultPinWeight && RandomWeightInt < RedPinWeight + DefaultPinWeight)
         {
             PinType = "RedPin";
             gameObject.tag = "RedPin";
             Main.main.RedIntroduced = true;
             gameObject.GetComponent<SpriteRenderer>().sprite = PinSpawnScript.script.RedPin;
         }
-        else if (RandomWeightInt > RedPinWeight + DefaultPinWeight && RandomWeightInt < GreenPinWeight + RedPinWeight + DefaultPinWeight)
+        else if (RandomWeightInt >= RedPinWeight + DefaultPinWeight && RandomWeightInt < GreenPinWeight + RedPinWeight + DefaultPinWeight)
         {
             PinType = "GreenPin";
             gameObject.tag = "GreenPin";
