@@ -40,7 +40,7 @@ public class Pin : MonoBehaviour
             TimesHit = 0;
             Inflate = false;
             Die = false;
-            transform.localScale = new Vector3(0.4f, 0.4f, 0.0f);
+            transform.localScale = new Vector3(PinScale, PinScale, 0.0f);
             PinType = "DefaultPin";
             GetComponent<SpriteRenderer>().color = Color.white;
             GetComponent<SpriteRenderer>().sprite = PinSpawnScript.script.DefaultPin;
@@ -58,7 +58,7 @@ public class Pin : MonoBehaviour
         }
         else if(ScaleTimer.ElapsedMilliseconds >= 100)
         {
-            transform.localScale = new Vector3(0.4f, 0.4f, 0.0f);
+            transform.localScale = new Vector3(PinScale, PinScale, 0.0f);
             ScaleTimer.Reset();
         }
         // Rows at y=2 and y=0 move right and the middle row at y=1 moves left, matching the spawn
